@@ -1,0 +1,249 @@
+using System;
+using System.Drawing;
+
+namespace UltraRDP
+{
+    [Serializable]
+    public enum RedirectSound
+    {
+        /// <summary>
+        /// 0: Play sounds on the remote computer.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        ///  Play sounds on the local computer.
+        /// </summary>
+        Local = 1,
+        /// <summary>
+        /// 2: Disable playing of sounds.
+        /// </summary>
+        Disabled = 2
+    }
+
+    [Serializable]
+    public enum RedirectKeyboard
+    {
+        /// <summary>
+        ///  Windows key combinations are applied on the local computer when the client is in full screen mode.
+        /// </summary>
+        Local,//0
+        /// <summary>
+        /// Windows key combinations are applied on the remote server.
+        /// </summary>
+        RemoteServer,//1
+        /// <summary>
+        /// Key combinations are applied on the remote server when the client is in full screen mode and only if 
+        /// the remote client supports this behavior.
+        /// </summary>
+        RemoteServerFullScreenOnly//2
+    }
+
+    [Serializable]
+    public class RDPHost
+    {
+        private string _Name;
+        private string _UserName;
+        private string _Password;
+        private string _Domain;
+        private string _Server;
+        private bool _RedirectClipboard;
+        private bool _RedirectDrives;
+        private bool _RedirectPrinters;
+        private bool _ConnectToServerConsole;
+        private bool _RedirectSmartCards;
+        private bool _SmartSizing;
+        private Size _DesktopSize;
+        private int _DesktopSizeSliderPosition;
+        private RedirectSound _RedirectSound;
+        private ColorDepthEnum _ColorDepth;
+        private RedirectKeyboard _RedirectKeyboard;
+        private bool _DisableCursorShadow;
+        private bool _DisableCursorBlinking;
+        private bool _DisableFullWindowDrag;
+        private bool _DisableMenuAnimations;
+        private bool _DisableTheming;
+        private bool _DisableWallPaper;
+        private bool _EnableDesktopComposition;
+        private bool _EnableFontSmoothing;
+        private bool _FullScreen;
+
+        public bool FullScreen
+        {
+            get { return _FullScreen; }
+            set { _FullScreen = value; }
+        }
+
+        public bool EnableFontSmoothing
+        {
+            get { return _EnableFontSmoothing; }
+            set { _EnableFontSmoothing = value; }
+        }
+
+        public bool EnableDesktopComposition
+        {
+            get { return _EnableDesktopComposition; }
+            set { _EnableDesktopComposition = value; }
+        }
+
+        public bool DisableWallPaper
+        {
+            get { return _DisableWallPaper; }
+            set { _DisableWallPaper = value; }
+        }
+
+        public bool DisableTheming
+        {
+            get { return _DisableTheming; }
+            set { _DisableTheming = value; }
+        }
+
+        public bool DisableMenuAnimations
+        {
+            get { return _DisableMenuAnimations; }
+            set { _DisableMenuAnimations = value; }
+        }
+
+        public bool DisableFullWindowDrag
+        {
+            get { return _DisableFullWindowDrag; }
+            set { _DisableFullWindowDrag = value; }
+        }
+
+        public bool DisableCursorBlinking
+        {
+            get { return _DisableCursorBlinking; }
+            set { _DisableCursorBlinking = value; }
+        }
+
+        public RedirectKeyboard RedirectKeyboard
+        {
+            get { return _RedirectKeyboard; }
+            set { _RedirectKeyboard = value; }
+        }
+
+        public RedirectSound RedirectSound
+        {
+            get { return _RedirectSound; }
+            set { _RedirectSound = value; }
+        }
+
+        public RDPHost()
+        {
+            this._SmartSizing = true;
+            this._DesktopSize = new Size(1024, 768);
+            this._DesktopSizeSliderPosition = 4;
+            this._RedirectClipboard = true;
+            this._ColorDepth = ColorDepthEnum.Bit16;
+            this._RedirectSound = RedirectSound.None;
+            this._Password = String.Empty;
+        }
+
+        public int DesktopSizeSliderPosition
+        {
+            get { return _DesktopSizeSliderPosition; }
+            set { _DesktopSizeSliderPosition = value; }
+        }
+
+        public Size DesktopSize
+        {
+            get { return _DesktopSize; }
+            set { _DesktopSize = value; }
+        }
+
+        public ColorDepthEnum ColorDepth
+        {
+            get { return _ColorDepth; }
+            set { _ColorDepth = value; }
+        }
+
+        public bool SmartSizing
+        {
+            get { return _SmartSizing; }
+            set { _SmartSizing = value; }
+        }
+
+        public bool RedirectClipboard
+        {
+            get { return _RedirectClipboard; }
+            set { _RedirectClipboard = value; }
+        }
+
+        public bool RedirectSmartCards
+        {
+            get { return _RedirectSmartCards; }
+            set { _RedirectSmartCards = value; }
+        }
+
+        public bool ConnectToServerConsole
+        {
+            get { return _ConnectToServerConsole; }
+            set { _ConnectToServerConsole = value; }
+        }
+
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+
+        public bool RedirectPrinters
+        {
+            get { return _RedirectPrinters; }
+            set { _RedirectPrinters = value; }
+        }
+
+        public bool RedirectDrives
+        {
+            get { return _RedirectDrives; }
+            set { _RedirectDrives = value; }
+        }
+
+        public string UserName
+        {
+            get { return _UserName; }
+            set { _UserName = value; }
+        }
+
+        public string Password
+        {
+            get { return _Password; }
+            set { _Password = value; }
+        }
+
+        public string Domain
+        {
+            get { return _Domain; }
+            set { _Domain = value; }
+        }
+
+        public string Server
+        {
+            get { return _Server; }
+            set { _Server = value; }
+        }
+
+        public bool DisableCursorShadow
+        {
+            get { return _DisableCursorShadow; }
+            set { _DisableCursorShadow = value; }
+        }
+
+        public int PerformanceFlags
+        {
+            get
+            {
+                int intPerformanceFlags = 0;
+                if (DisableCursorShadow) intPerformanceFlags += 0x00000020;
+                if (DisableCursorBlinking) intPerformanceFlags += 0x00000040;
+                if (DisableFullWindowDrag) intPerformanceFlags += 0x00000002;
+                if (DisableMenuAnimations) intPerformanceFlags += 0x00000004;
+                if (DisableTheming) intPerformanceFlags += 0x00000008;
+                if (DisableWallPaper) intPerformanceFlags += 0x00000001;
+                if (EnableDesktopComposition) intPerformanceFlags += 0x00000100;
+                if (EnableFontSmoothing) intPerformanceFlags += 0x00000080;
+
+                return intPerformanceFlags;
+            }
+        }
+    }
+}

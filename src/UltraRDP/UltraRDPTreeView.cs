@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using System.IO;
+using System.Drawing;
+
+namespace UltraRDP
+{
+    [Serializable]
+    public class UltraRDPTreeView : TreeView, ISerializable
+    {
+        public UltraRDPTreeView()
+            : base()
+        {
+        }
+
+        public UltraRDPTreeView(SerializationInfo info, StreamingContext context)
+            : this()
+        {
+            SerializationInfoEnumerator enumerator = info.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                TreeNode tncNode = info.GetValue(enumerator.Name, enumerator.ObjectType) as TreeNode;
+                if (tncNode != null)
+                {
+                    this.Nodes.Add(tncNode);
+                }
+            }
+        }
+
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            foreach (TreeNode tn in this.Nodes)
+            {
+                info.AddValue(tn.FullPath, tn);
+            }
+        }
+
+        public void Serialize(string filename)
+        {
+            // on copie les nodes dans un array
+            object[] copyNodes = new object[this.Nodes[0].GetNodeCount(false)];
+            this.Nodes[0].Nodes.CopyTo(copyNodes, 0);
+
+            FileStream fs = new FileStream(filename, FileMode.Create);
+            IFormatter formatter = new BinaryFormatter();
+            formatter.Serialize(fs, copyNodes);
+            fs.Close();
+        }
+
+        public void Deserialize(string filename)
+        {
+            if (File.Exists(filename))
+            {
+
+                FileStream fs = new FileStream(filename, FileMode.Open);
+                this.Nodes.Clear();
+                this.Nodes.Add("Favorites");
+                ArrayList listNodes = new ArrayList();
+
+                IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new FavoritesBinder();
+                object[] aobjData = formatter.Deserialize(fs) as object[];
+                if (aobjData != null)
+                {
+                    foreach (TreeNode node in aobjData)
+                    {
+                        TreeNode NodeToAdd = node.Clone() as TreeNode;
+                        this.Nodes[0].Nodes.Add(NodeToAdd);
+                    }
+                }
+                fs.Close();
+            }
+        }
+
+        public void SortNode(TreeNode nodeToSort)
+        {
+            BeginUpdate();
+            int count = 0;
+            foreach (TreeNode subNode in nodeToSort.Nodes)
+            {
+                if (subNode.Tag == null)
+                {
+                    nodeToSort.Nodes.Insert(count, subNode.Clone() as TreeNode);
+                    subNode.Remove();
+                    count++;
+                }
+            }
+            EndUpdate();
+        }
+
+        private sealed class FavoritesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type[] allowedTypes = {
+                    typeof(object[]), typeof(TreeNode), typeof(OwnerDrawPropertyBag),
+                    typeof(Font), typeof(FontStyle), typeof(GraphicsUnit), typeof(Color),
+                    typeof(RDPHost), typeof(Size), typeof(RedirectSound), typeof(RedirectKeyboard),
+                    typeof(ColorDepthEnum)
+                };
+                foreach (Type allowedType in allowedTypes)
+                {
+                    if (allowedType.FullName == typeName)
+                    {
+                        return allowedType;
+                    }
+                }
+                throw new SerializationException("Unexpected type in favorites file: " + typeName);
+            }
+        }
+
+    }
+}
