@@ -39,4 +39,44 @@ namespace AxMSTSCLib
 
     public delegate void IMsTscAxEvents_OnChannelReceivedDataEventHandler(object sender, IMsTscAxEvents_OnChannelReceivedDataEvent e);
     #endregion
+
+    #region Event arguments
+
+    public class IMsTscAxEvents_OnConfirmCloseEvent { }
+
+    public class IMsTscAxEvents_OnLogonErrorEvent { }
+
+    public class IMsTscAxEvents_OnReceivedTSPublicKeyEvent { }
+
+    public class IMsTscAxEvents_OnDisconnectedEvent
+    {
+        public int discReason;
+
+        public IMsTscAxEvents_OnDisconnectedEvent(int discReason)
+        {
+            this.discReason = discReason;
+        }
+    }
+
+    public class IMsTscAxEvents_OnMouseInputModeChangedEvent { }
+
+    public class IMsTscAxEvents_OnAutoReconnectingEvent { }
+
+    public class IMsTscAxEvents_OnFatalErrorEvent { }
+
+    public class IMsTscAxEvents_OnWarningEvent { }
+
+    public class IMsTscAxEvents_OnRemoteProgramResultEvent { }
+
+    public class IMsTscAxEvents_OnRemoteDesktopSizeChangeEvent { }
+
+    public class IMsTscAxEvents_OnRemoteProgramDisplayedEvent { }
+
+    public class IMsTscAxEvents_OnFocusReleasedEvent { }
+
+    public class IMsTscAxEvents_OnUserNameAcquiredEvent { }
+
+    public class IMsTscAxEvents_OnChannelReceivedDataEvent { }
+
+    #endregion
 }

@@ -9,13 +9,6 @@ using System.IO;
 namespace UltraRDP
 {
     [Serializable()]
-    public enum LanguageEnum
-    {
-        enUS = 0,
-        frFR
-    }
-
-    [Serializable()]
     public class Settings
     {
         private string settingFilename = "ultrardp.dat";

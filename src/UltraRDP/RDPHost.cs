@@ -4,41 +4,6 @@ using System.Drawing;
 namespace UltraRDP
 {
     [Serializable]
-    public enum RedirectSound
-    {
-        /// <summary>
-        /// 0: Play sounds on the remote computer.
-        /// </summary>
-        None = 0,
-        /// <summary>
-        ///  Play sounds on the local computer.
-        /// </summary>
-        Local = 1,
-        /// <summary>
-        /// 2: Disable playing of sounds.
-        /// </summary>
-        Disabled = 2
-    }
-
-    [Serializable]
-    public enum RedirectKeyboard
-    {
-        /// <summary>
-        ///  Windows key combinations are applied on the local computer when the client is in full screen mode.
-        /// </summary>
-        Local,//0
-        /// <summary>
-        /// Windows key combinations are applied on the remote server.
-        /// </summary>
-        RemoteServer,//1
-        /// <summary>
-        /// Key combinations are applied on the remote server when the client is in full screen mode and only if 
-        /// the remote client supports this behavior.
-        /// </summary>
-        RemoteServerFullScreenOnly//2
-    }
-
-    [Serializable]
     public class RDPHost
     {
         private string _Name;
@@ -136,6 +101,14 @@ namespace UltraRDP
             this._ColorDepth = ColorDepthEnum.Bit16;
             this._RedirectSound = RedirectSound.None;
             this._Password = String.Empty;
+        }
+
+        /// <summary>
+        /// Gives a copy with the same settings.
+        /// </summary>
+        public RDPHost Clone()
+        {
+            return (RDPHost)MemberwiseClone();
         }
 
         public int DesktopSizeSliderPosition

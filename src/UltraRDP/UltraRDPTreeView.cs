@@ -47,6 +47,9 @@ namespace UltraRDP
 
             FileStream fs = new FileStream(filename, FileMode.Create);
             IFormatter formatter = new BinaryFormatter();
+            SurrogateSelector selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(TreeNode), formatter.Context, new TreeNodeSurrogate());
+            formatter.SurrogateSelector = selector;
             formatter.Serialize(fs, copyNodes);
             fs.Close();
         }
@@ -90,6 +93,31 @@ namespace UltraRDP
                 }
             }
             EndUpdate();
+        }
+
+        /// <summary>
+        /// Writes a node under the names that TreeNode's deserializing constructor reads, on Mono
+        /// ("Tag") and on .NET Framework ("UserData"), children included.
+        /// </summary>
+        private sealed class TreeNodeSurrogate : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                TreeNode node = (TreeNode)obj;
+                info.AddValue("Text", node.Text);
+                info.AddValue("Tag", node.Tag);
+                info.AddValue("UserData", node.Tag);
+                info.AddValue("ChildCount", node.Nodes.Count);
+                for (int i = 0; i < node.Nodes.Count; i++)
+                {
+                    info.AddValue("children" + i, node.Nodes[i], typeof(TreeNode));
+                }
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
+            }
         }
 
         private sealed class FavoritesBinder : SerializationBinder

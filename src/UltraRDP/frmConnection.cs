@@ -748,8 +748,7 @@ namespace UltraRDP
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // With an empty server nothing is copied. The button's DialogResult still closes the
-            // dialog with OK.
+            // With an empty server nothing is copied, and the dialog stays open.
             if (tbServer.Text != "")
             {
                 _RDPHost.Name = tbName.Text;
@@ -792,6 +791,8 @@ namespace UltraRDP
                 _RDPHost.EnableFontSmoothing = chbEnableFontSmoothing.Checked;
 
             }
+            else
+                DialogResult = DialogResult.None;
         }
 
         /// <summary>
