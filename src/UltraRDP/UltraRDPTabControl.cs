@@ -42,7 +42,7 @@ namespace UltraRDP
         /// <param name="e">Event agruments.</param>
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            RectangleF rec = GetTabRect(SelectedIndex); // calculate precise bounds of the tab rectangle
+            RectangleF rec = SelectedIndex < 0 ? RectangleF.Empty : GetTabRect(SelectedIndex); // calculate precise bounds of the tab rectangle, if there is a tab
             rec = new RectangleF(rec.X + rec.Width - 17, 5, 13, 13); // new bounds of the tab together with close buttons layed out on the right hand
             Point pt = new Point(e.X, e.Y); // get click position
             if (rec.Contains(pt)) // if click within close button then close the tab
@@ -153,6 +153,7 @@ namespace UltraRDP
         /// <param name="e">Event agruments.</param>
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e); // raises MouseDown, which selects the tab under Mono
             Point pt = new Point(e.X, e.Y);
             UltraRDPTabPage hoveredTab = GetTabPageByTab(pt);
             if (hoveredTab != null)

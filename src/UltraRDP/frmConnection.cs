@@ -629,7 +629,6 @@ namespace UltraRDP
             // 
             // btnOk
             // 
-            this.btnOk.DialogResult = DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(108, 254);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
@@ -748,7 +747,8 @@ namespace UltraRDP
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // With an empty server nothing is copied, and the dialog stays open.
+            // With an empty server nothing is copied, and the dialog stays open: only a host with a
+            // server closes it with OK.
             if (tbServer.Text != "")
             {
                 _RDPHost.Name = tbName.Text;
@@ -789,10 +789,8 @@ namespace UltraRDP
                 _RDPHost.DisableWallPaper = chbDisableWallpapper.Checked;
                 _RDPHost.EnableDesktopComposition = chbEnableDesktopComposition.Checked;
                 _RDPHost.EnableFontSmoothing = chbEnableFontSmoothing.Checked;
-
+                DialogResult = DialogResult.OK;
             }
-            else
-                DialogResult = DialogResult.None;
         }
 
         /// <summary>

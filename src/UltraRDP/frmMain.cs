@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
@@ -186,12 +184,12 @@ namespace UltraRDP
             // tcConnections
             // 
             this.tcConnections.AllowDrop = true;
-            this.tcConnections.ContextMenuStrip = this.cmsConnections;
             this.tcConnections.Dock = DockStyle.Fill;
             this.tcConnections.DrawMode = TabDrawMode.OwnerDrawFixed;
             this.tcConnections.Name = "tcConnections";
             this.tcConnections.Padding = new System.Drawing.Point(20, 3);
             this.tcConnections.TabIndex = 0;
+            this.tcConnections.MouseClick += new MouseEventHandler(this.tcConnections_MouseClick);
             // 
             // cmsConnections
             // 
@@ -201,7 +199,6 @@ namespace UltraRDP
             this.tsmiFullScreen,
             this.tsmiFillOnWindow});
             this.cmsConnections.Name = "cmsConnections";
-            this.cmsConnections.Opening += new CancelEventHandler(this.cmsConnections_Opening);
             this.tsmiReconnect.Name = "tsmiReconnect";
             this.tsmiReconnect.Click += new EventHandler(this.tsmiReconnect_Click);
             this.tsmiDisconnect.Name = "tsmiDisconnect";
@@ -387,8 +384,12 @@ namespace UltraRDP
 
         private void tvFavorites_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            if (e.Label != null && e.Node.Tag != null)
+            if (e.Label == null)
+                return;
+            if (e.Node.Tag != null)
                 ((RDPHost)e.Node.Tag).Name = e.Label;
+            e.Node.Text = e.Label; // sorted under its new name
+            tvFavorites.Sort();
         }
 
         private void tsmiAddFolder_Click(object sender, EventArgs e)
@@ -510,18 +511,18 @@ namespace UltraRDP
         }
 
         /// <summary>
-        /// The menu acts on the tab under the mouse; elsewhere it does not open.
+        /// A right click on a tab opens the menu that acts on that tab.
         /// </summary>
-        private void cmsConnections_Opening(object sender, CancelEventArgs e)
+        private void tcConnections_MouseClick(object sender, MouseEventArgs e)
         {
-            Point pt = tcConnections.PointToClient(Cursor.Position);
-            clickedTab = null;
             for (int i = 0; i < tcConnections.TabCount; i++)
             {
-                if (tcConnections.GetTabRect(i).Contains(pt))
+                if (e.Button == MouseButtons.Right && tcConnections.GetTabRect(i).Contains(e.Location))
+                {
                     clickedTab = (UltraRDPTabPage)tcConnections.TabPages[i];
+                    cmsConnections.Show(tcConnections, e.Location);
+                }
             }
-            e.Cancel = clickedTab == null;
         }
 
         private void tsmiReconnect_Click(object sender, EventArgs e)
