@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace UltraRDP.Tests
+{
+    public class MainWindowTests : TestBase
+    {
+        [Fact]
+        public void SwitchingToRussianChangesTheCaptions()
+        {
+            frmMain form = OpenMainWindow();
+            ToolStripMenuItem language = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["tsmiSettings"]).DropDownItems["tsmiLanguage"];
+            language.DropDownItems[1].PerformClick();
+
+            Assert.Equal(LanguageEnum.ruRU, Program.Settings.Language);
+            Assert.Equal("Быстрое подключение", form.MainMenuStrip.Items["tsmiQuickConnection"].Text);
+            Assert.Equal("Избранное", Find<UltraRDPTreeView>(form, "tvFavorites").Nodes[0].Text);
+            Assert.True(((ToolStripMenuItem)language.DropDownItems[1]).Checked);
+            Assert.Equal("Подключение", new frmConnection().Text);
+        }
+
+        [Fact]
+        public void MinimizingWithTrayOptionHidesTheWindow()
+        {
+            frmMain form = OpenMainWindow();
+            ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["tsmiSettings"]).DropDownItems["tsmiMinimizeToSystemTray"]).PerformClick();
+            Assert.True(Program.Settings.MinimizeToSystemTray);
+
+            form.WindowState = FormWindowState.Minimized;
+            Pump(() => !form.Visible);
+        }
+    }
+}
