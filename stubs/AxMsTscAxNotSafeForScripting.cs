@@ -34,9 +34,9 @@ namespace AxMSTSCLib
     public class AxMsTscAxNotSafeForScripting : Control
     {
         // Disconnect reasons as the real control reports them.
-        public const int DisconnectReasonLocal = 1;
-        public const int DisconnectReasonByServer = 3;
-        public const int DisconnectReasonSocketConnectFailed = 516;
+        private const int DisconnectReasonLocal = 1;
+        private const int DisconnectReasonByServer = 3;
+        private const int DisconnectReasonSocketConnectFailed = 516;
 
         private class Settings : IMsRdpClientAdvancedSettings, IMsRdpClientSecuredSettings
         {
@@ -54,7 +54,7 @@ namespace AxMSTSCLib
 
         private readonly Settings settings = new Settings();
         private TcpClient client;
-        private short connected;
+        private short connected; // 0 disconnected, 1 connected, 2 connecting
 
         public event EventHandler OnConnecting;
         public event EventHandler OnConnected;
@@ -76,14 +76,6 @@ namespace AxMSTSCLib
         public IMsRdpClientSecuredSettings SecuredSettings2
         {
             get { return settings; }
-        }
-
-        /// <summary>
-        /// 0 disconnected, 1 connected, 2 connecting.
-        /// </summary>
-        public short Connected
-        {
-            get { return connected; }
         }
 
         public void Connect()

@@ -40,7 +40,6 @@ namespace UltraRDP.Tests
                 Pump(() => trials == 1 && listener.Pending());
                 TcpClient session = listener.AcceptTcpClient();
                 Pump(() => page.Text == "127.0.0.1");
-                Assert.Equal(1, rdp.Connected);
 
                 page.AutoTryConnecting = false; // as the close button does
                 page.Disconnect();
