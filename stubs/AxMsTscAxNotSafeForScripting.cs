@@ -55,6 +55,7 @@ namespace AxMSTSCLib
         private readonly Settings settings = new Settings();
         private TcpClient client;
         private short connected; // 0 disconnected, 1 connected, 2 connecting
+        private bool fullScreen;
 
         public event EventHandler OnConnecting;
         public event EventHandler OnConnected;
@@ -66,7 +67,11 @@ namespace AxMSTSCLib
         public int ColorDepth { get; set; }
         public int DesktopWidth { get; set; }
         public int DesktopHeight { get; set; }
-        public bool FullScreen { get; set; }
+        public bool FullScreen
+        {
+            get { return fullScreen; }
+            set { fullScreen = value; Invalidate(); }
+        }
 
         public IMsRdpClientAdvancedSettings AdvancedSettings2
         {
@@ -182,6 +187,8 @@ namespace AxMSTSCLib
             if (connected != 1)
                 return;
             string text = string.Format("{0}\n{1}\\{2}\n{3}x{4}, {5} bit", Server, Domain, UserName, DesktopWidth, DesktopHeight, ColorDepth);
+            if (FullScreen)
+                text += "\nfull screen"; // the real control would fill the screen instead
             e.Graphics.DrawString(text, Font, SystemBrushes.ControlText, 10, 10);
         }
     }

@@ -160,7 +160,7 @@ namespace UltraRDP
             {
                 this.DoDragDrop(hoveredTab, DragDropEffects.All);
             }
-            switch (e.Clicks)
+            switch (e.Button == MouseButtons.Left ? e.Clicks : 1) // only a left double click closes a tab
             { 
                 case 1:
                     OnMouseClick(e);

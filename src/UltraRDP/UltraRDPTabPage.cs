@@ -84,7 +84,12 @@ namespace UltraRDP
             rdp.Disconnect();
             TabControl tabControl = Parent as TabControl;
             if (tabControl != null)
+            {
+                tabControl.Focus(); // Mono throws when the removed page holds the focus
                 tabControl.TabPages.Remove(this);
+                if (tabControl.SelectedTab != null)
+                    tabControl.SelectedTab.Show(); // Mono leaves the page that takes the removed one's index hidden
+            }
             Dispose();
         }
 

@@ -1,5 +1,8 @@
+using System;
+using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using AxMSTSCLib;
 using Xunit;
@@ -55,6 +58,41 @@ namespace UltraRDP.Tests
         }
 
         [Fact]
+        public void ClosingTabsLeavesTheNextSessionShownAndTheProgramRunning()
+        {
+            UltraRDPTabPage first = OpenTab(new RDPHost());
+            UltraRDPTabControl tabs = (UltraRDPTabControl)first.Parent;
+            UltraRDPTabPage second = new UltraRDPTabPage(new RDPHost());
+            tabs.TabPages.Add(second);
+
+            first.Disconnect(); // the selected first tab
+            Assert.Same(second, tabs.SelectedTab);
+            Assert.True(second.Visible);
+
+            second.Controls[0].Focus(); // the session holds the focus in the last tab
+            Assert.True(second.ContainsFocus);
+            second.Disconnect();
+            Assert.Equal(0, tabs.TabCount);
+        }
+
+        [Fact]
+        public void RightClickThatArrivesAsSecondClickKeepsTheTab()
+        {
+            UltraRDPTabControl tabs = (UltraRDPTabControl)OpenTab(new RDPHost()).Parent;
+            Rectangle tab = tabs.GetTabRect(0);
+
+            // A press on a tab starts a drag, which under Mono runs until a release or Escape:
+            // queue an Escape for it, which only Mono's internal XplatUI can do.
+            Type xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            xplatUI.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { tabs.Handle, Enum.ToObject(msg, 0x100), (IntPtr)27, IntPtr.Zero });
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Right, 2, tab.X + 5, tab.Y + 5, 0) });
+            Assert.Equal(1, tabs.TabCount);
+        }
+
+        [Fact]
         public void TabMakesTryToConnectTrialsAndStays()
         {
             Program.Settings.TryToConnect = 3;
@@ -93,6 +131,8 @@ namespace UltraRDP.Tests
             Assert.Equal(1, rdp.SecuredSettings2.AudioRedirectionMode); // leave on the remote computer
             Assert.Equal(2, rdp.SecuredSettings2.KeyboardHookMode); // remote in full screen only
             Assert.Equal(0x81, rdp.AdvancedSettings2.PerformanceFlags);
+            page.FullScreen();
+            Assert.True(rdp.FullScreen);
 
             host.Password = "";
             page.Reconnect();
