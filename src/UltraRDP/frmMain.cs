@@ -141,7 +141,6 @@ namespace UltraRDP
             this.tvFavorites.ContextMenuStrip = this.cmsFavorites;
             this.tvFavorites.Dock = DockStyle.Fill;
             this.tvFavorites.HideSelection = false;
-            this.tvFavorites.LabelEdit = true;
             this.tvFavorites.Name = "tvFavorites";
             this.tvFavorites.TabIndex = 0;
             this.tvFavorites.TreeViewNodeSorter = new UltraRDPSorter();
@@ -330,8 +329,10 @@ namespace UltraRDP
 
         private void niTray_Click(object sender, EventArgs e)
         {
+            Resize -= frmMain_Resize; // Mono raises Resize in Show() while WindowState still reads Minimized
             Show();
             WindowState = FormWindowState.Normal;
+            Resize += frmMain_Resize;
             Activate();
         }
 
@@ -384,6 +385,7 @@ namespace UltraRDP
 
         private void tvFavorites_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
+            tvFavorites.LabelEdit = false; // on only for Rename and Add Folder: while on, Mono edits the selected node on a click
             if (e.Label == null)
                 return;
             if (e.Node.Tag != null)
@@ -396,6 +398,7 @@ namespace UltraRDP
         {
             TreeNode node = new TreeNode(Program.ResourceManager.GetString("NewFolder"));
             AddNode(SelectedFolder(), node);
+            tvFavorites.LabelEdit = true;
             node.BeginEdit();
         }
 
@@ -427,7 +430,10 @@ namespace UltraRDP
         {
             TreeNode node = tvFavorites.SelectedNode;
             if (node != null && node.Parent != null)
+            {
+                tvFavorites.LabelEdit = true;
                 node.BeginEdit();
+            }
         }
 
         private void tsmiCopy_Click(object sender, EventArgs e)

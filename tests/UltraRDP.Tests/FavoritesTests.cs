@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -37,6 +38,31 @@ namespace UltraRDP.Tests
             TreeNode server = folder.Nodes.Cast<TreeNode>().Single();
             Assert.Equal("10.0.0.5", server.Text);
             Assert.Equal("10.0.0.5", ((RDPHost)server.Tag).Server);
+        }
+
+        [Fact]
+        public void DoubleClickOnTheSelectedServerOpensItsTab()
+        {
+            frmMain form = OpenMainWindow();
+            UltraRDPTreeView tree = Find<UltraRDPTreeView>(form, "tvFavorites");
+            TreeNode server = Server("Local");
+            ((RDPHost)server.Tag).Server = "127.0.0.1";
+            tree.Nodes[0].Nodes.Add(server);
+            Application.DoEvents();
+
+            MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo up = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            Action<int> click = clicks =>
+            {
+                MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, clicks, server.Bounds.X + 2, server.Bounds.Y + 2, 0);
+                down.Invoke(tree, new object[] { args });
+                up.Invoke(tree, new object[] { args });
+            };
+            click(1); // selects the server
+            click(1); // then a double-click on it, as the mouse sends it
+            Assert.False(server.IsEditing);
+            click(2);
+            Assert.Equal(1, Find<UltraRDPTabControl>(form, "tcConnections").TabCount);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -20,7 +22,7 @@ namespace UltraRDP.Tests
         }
 
         [Fact]
-        public void MinimizingWithTrayOptionHidesTheWindow()
+        public void MinimizingWithTrayOptionHidesTheWindowUntilTheTrayIconIsClicked()
         {
             frmMain form = OpenMainWindow();
             ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["tsmiSettings"]).DropDownItems["tsmiMinimizeToSystemTray"]).PerformClick();
@@ -28,6 +30,13 @@ namespace UltraRDP.Tests
 
             form.WindowState = FormWindowState.Minimized;
             Pump(() => !form.Visible);
+
+            // A click on the tray icon brings it back with a working menu bar.
+            typeof(frmMain).GetMethod("niTray_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            DateTime settled = DateTime.Now.AddSeconds(1);
+            Pump(() => DateTime.Now > settled);
+            Assert.True(form.Visible);
+            Assert.True(form.MainMenuStrip.Visible);
         }
     }
 }
