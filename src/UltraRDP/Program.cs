@@ -25,14 +25,16 @@ namespace UltraRDP
         {
             if (File.Exists(settingFilename))
             {
-                FileStream fs = new FileStream(settingFilename, FileMode.Open);
-                IFormatter formatter = new BinaryFormatter();
-                formatter.Binder = new SettingsBinder();
-                Settings oSettings = formatter.Deserialize(fs) as Settings;
-                this._MainWindowState = oSettings.MainWindowState;
-                this._Language = oSettings.Language;
-                this._MinimizeToSystemTray = oSettings.MinimizeToSystemTray;
-                fs.Close();
+                using (FileStream fs = new FileStream(settingFilename, FileMode.Open))
+                {
+                    IFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new SettingsBinder();
+                    Settings oSettings = formatter.Deserialize(fs) as Settings;
+                    this._MainWindowState = oSettings.MainWindowState;
+                    this._TryToConnect = oSettings.TryToConnect;
+                    this._Language = oSettings.Language;
+                    this._MinimizeToSystemTray = oSettings.MinimizeToSystemTray;
+                }
             }
         }
 

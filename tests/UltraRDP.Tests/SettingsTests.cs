@@ -18,6 +18,7 @@ namespace UltraRDP.Tests
             saved.Language = LanguageEnum.ruRU;
             saved.MainWindowState = FormWindowState.Maximized;
             saved.MinimizeToSystemTray = true;
+            saved.TryToConnect = 3;
             saved.Save();
 
             Settings loaded = new Settings();
@@ -25,6 +26,7 @@ namespace UltraRDP.Tests
             Assert.Equal(LanguageEnum.ruRU, loaded.Language);
             Assert.Equal(FormWindowState.Maximized, loaded.MainWindowState);
             Assert.True(loaded.MinimizeToSystemTray);
+            Assert.Equal(3, loaded.TryToConnect);
         }
 
         [Fact]
