@@ -164,7 +164,7 @@ namespace UltraRDP
             this.tbPassword.PasswordChar = '*';
             this.tbPassword.Size = new System.Drawing.Size(219, 20);
             this.tbPassword.TabIndex = 4;
-            this.tbPassword.KeyPress += new KeyPressEventHandler(this.tbPassword_KeyPress);
+            this.tbPassword.TextChanged += new EventHandler(this.tbPassword_TextChanged);
             // 
             // lblMachineName
             // 
@@ -700,9 +700,10 @@ namespace UltraRDP
 
             tbDomain.Text = rdpHost.Domain;
             tbName.Text = rdpHost.Name;
-            // Assigning Text in code raises no KeyPress, so passwordChanged stays false and an
+            // Assigning Text raises TextChanged, so passwordChanged is cleared again and an
             // unedited password is saved back unchanged.
             tbPassword.Text = rdpHost.Password;
+            passwordChanged = false;
             tbServer.Text = rdpHost.Server;
             tbUserName.Text = rdpHost.UserName;
             chbConnectToServerConsole.Checked = rdpHost.ConnectToServerConsole;
@@ -755,8 +756,8 @@ namespace UltraRDP
                 _RDPHost.Domain = tbDomain.Text;
                 _RDPHost.UserName = tbUserName.Text;
 
-                // Only typed input is encrypted. An untouched value loaded from rdpHost is passed
-                // through as is.
+                // Only edited input, typed or pasted, is encrypted. An untouched value loaded from
+                // rdpHost is passed through as is.
                 if (passwordChanged)
                     _RDPHost.Password = EncryptDecrypt.Encrypt(tbPassword.Text, "ENCRYPTION_KEY_PLACEHOLDER");
                 else
@@ -855,9 +856,9 @@ namespace UltraRDP
         }
 
         /// <summary>
-        /// Any key press, including Backspace, marks the password as edited.
+        /// Any change of the text after loading, typed or pasted, marks the password as edited.
         /// </summary>
-        private void tbPassword_KeyPress(object sender, KeyPressEventArgs e)
+        private void tbPassword_TextChanged(object sender, EventArgs e)
         {
             passwordChanged = true;
         }
@@ -865,7 +866,7 @@ namespace UltraRDP
         /// <summary>
         /// Maps the slider position to a DesktopSizeEnum member and fills in its preset size. For
         /// example, position 2 gives 1024x768. Position 5, the slider maximum, falls to the default
-        /// branch and unlocks manual width and height entry.
+        /// branch and unlocks manual width and height entry unless smart sizing is on.
         /// </summary>
         private void trbDesktopSize_ValueChanged(object sender, EventArgs e)
         {
@@ -873,7 +874,8 @@ namespace UltraRDP
             // numbering must follow the slider order 0..5.
             DesktopSizeEnum viewerState = (DesktopSizeEnum)Enum.Parse(typeof(DesktopSizeEnum), trbDesktopSize.Value.ToString());
             lblDesktopSize.Text = EnumHelper.GetDescription(viewerState);
-            // The size fields are locked first and re-enabled only for the custom position.
+            // The size fields are locked first and re-enabled only for the custom position while
+            // smart sizing is off.
             nudWidth.Enabled = false;
             nudHeight.Enabled = false;
             switch (trbDesktopSize.Value)
@@ -893,8 +895,8 @@ namespace UltraRDP
                 case 4: nudWidth.Value = new decimal(1280);
                     nudHeight.Value = new decimal(1024);
                     break;
-                default: nudWidth.Enabled = true;
-                    nudHeight.Enabled = true;
+                default: nudWidth.Enabled = !(chbSmartSizing.Checked);
+                    nudHeight.Enabled = !(chbSmartSizing.Checked);
                     break;
             }
             

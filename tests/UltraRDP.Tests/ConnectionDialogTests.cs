@@ -75,6 +75,25 @@ namespace UltraRDP.Tests
         }
 
         [Fact]
+        public void PastedPasswordComesBackEncrypted()
+        {
+            RDPHost stored = new RDPHost();
+            stored.Server = "office.example";
+            stored.Password = EncryptDecrypt.Encrypt("secret", Key);
+            frmConnection dialog = new frmConnection(stored);
+            AnswerDialog(dialog, delegate
+            {
+                // Paste from the text box's menu raises no KeyPress.
+                TextBox password = Find<TextBox>(dialog, "tbPassword");
+                password.SelectAll();
+                password.Paste("n3w");
+            });
+            Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+
+            Assert.Equal("n3w", EncryptDecrypt.Decrypt(dialog.RDPHost.Password, Key));
+        }
+
+        [Fact]
         public void OkWithEmptyServerKeepsTheDialogOpen()
         {
             frmConnection dialog = new frmConnection();
