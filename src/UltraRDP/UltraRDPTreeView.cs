@@ -59,23 +59,26 @@ namespace UltraRDP
             if (File.Exists(filename))
             {
 
-                FileStream fs = new FileStream(filename, FileMode.Open);
-                this.Nodes.Clear();
-                this.Nodes.Add("Favorites");
-                ArrayList listNodes = new ArrayList();
-
-                IFormatter formatter = new BinaryFormatter();
-                formatter.Binder = new FavoritesBinder();
-                object[] aobjData = formatter.Deserialize(fs) as object[];
-                if (aobjData != null)
+                using (FileStream fs = new FileStream(filename, FileMode.Open))
                 {
-                    foreach (TreeNode node in aobjData)
+                    IFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new FavoritesBinder();
+                    // The file is read before the tree is cleared, so that a file that is refused
+                    // leaves the favorites as they were.
+                    object[] aobjData = formatter.Deserialize(fs) as object[];
+                    this.Nodes.Clear();
+                    this.Nodes.Add("Favorites");
+                    ArrayList listNodes = new ArrayList();
+
+                    if (aobjData != null)
                     {
-                        TreeNode NodeToAdd = node.Clone() as TreeNode;
-                        this.Nodes[0].Nodes.Add(NodeToAdd);
+                        foreach (TreeNode node in aobjData)
+                        {
+                            TreeNode NodeToAdd = node.Clone() as TreeNode;
+                            this.Nodes[0].Nodes.Add(NodeToAdd);
+                        }
                     }
                 }
-                fs.Close();
             }
         }
 

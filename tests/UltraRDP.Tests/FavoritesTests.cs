@@ -90,7 +90,12 @@ namespace UltraRDP.Tests
             using (FileStream fs = new FileStream("foreign.dat", FileMode.Create))
                 new BinaryFormatter().Serialize(fs, new object[] { new Version(1, 2) });
 
-            Assert.Throws<SerializationException>(() => new UltraRDPTreeView().Deserialize("foreign.dat"));
+            UltraRDPTreeView tree = new UltraRDPTreeView();
+            tree.Nodes.Add("Favorites");
+            tree.Nodes[0].Nodes.Add(Server("Local"));
+            Assert.Throws<SerializationException>(() => tree.Deserialize("foreign.dat"));
+            // A refused file leaves the favorites as they were.
+            Assert.Equal("Local", tree.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
         }
     }
 }
