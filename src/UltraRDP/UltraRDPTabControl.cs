@@ -79,29 +79,31 @@ namespace UltraRDP
             for (int CurrentTabIndex = 0; CurrentTabIndex < TabCount; CurrentTabIndex++)
             {
                 string TabName = TabPages[CurrentTabIndex].Text;
-                StringFormat format = new StringFormat();
-                if (CurrentTabIndex != SelectedIndex)
+                using (StringFormat format = new StringFormat())
                 {
-                    RC = GetTabRect(CurrentTabIndex); // calculate precise bounds of the tab rectangle
-                    using (Bitmap bm = new Bitmap(ResourceImages.closebw))
+                    if (CurrentTabIndex != SelectedIndex)
                     {
-                        e.Graphics.DrawImage(bm, RC.X + RC.Width - 17, 5, 13, 13); // draw a close button on a particular tab even one is not selected
+                        RC = GetTabRect(CurrentTabIndex); // calculate precise bounds of the tab rectangle
+                        using (Bitmap bm = new Bitmap(ResourceImages.closebw))
+                        {
+                            e.Graphics.DrawImage(bm, RC.X + RC.Width - 17, 5, 13, 13); // draw a close button on a particular tab even one is not selected
+                        }
+                        using (SolidBrush brush = new SolidBrush(TabPages[CurrentTabIndex].ForeColor))
+                        {
+                            e.Graphics.DrawString(TabName, Font, brush, RC.X + 5, 5, format); // draw the text of the tab
+                        }
                     }
-                    using (SolidBrush brush = new SolidBrush(TabPages[CurrentTabIndex].ForeColor))
+                    else
                     {
-                        e.Graphics.DrawString(TabName, Font, brush, RC.X + 5, 5, format); // draw the text of the tab
-                    }
-                }
-                else
-                {
-                    RC = GetTabRect(CurrentTabIndex); // calculate precise bounds of the tab rectangle
-                    using (Bitmap bm = new Bitmap(ResourceImages.close))
-                    {
-                        e.Graphics.DrawImage(bm, RC.X + RC.Width - 15, 3, 13, 13); // draw a close button on selected tab only
-                    }
-                    using (SolidBrush brush = new SolidBrush(TabPages[CurrentTabIndex].ForeColor))
-                    {
-                        e.Graphics.DrawString(TabName, Font, brush, RC.X + 5, 3, format); // draw the text of the tab
+                        RC = GetTabRect(CurrentTabIndex); // calculate precise bounds of the tab rectangle
+                        using (Bitmap bm = new Bitmap(ResourceImages.close))
+                        {
+                            e.Graphics.DrawImage(bm, RC.X + RC.Width - 15, 3, 13, 13); // draw a close button on selected tab only
+                        }
+                        using (SolidBrush brush = new SolidBrush(TabPages[CurrentTabIndex].ForeColor))
+                        {
+                            e.Graphics.DrawString(TabName, Font, brush, RC.X + 5, 3, format); // draw the text of the tab
+                        }
                     }
                 }
             }
