@@ -27,7 +27,7 @@ namespace ldr
                     // 1. get the resource reader stream for the form assembly or for the custom channel, if specified                    
                     Type objType = obj.GetType();
                     MethodInfo objMethod = null;
-                    CultureInfo uiCulture = Thread.CurrentThread.CurrentCulture;
+                    CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
                     string resourceName = objType.FullName + "." + uiCulture.Name + ".resources";
                     Stream stream = objType.Assembly.GetManifestResourceStream(resourceName);
                     if (stream == null)
@@ -35,11 +35,13 @@ namespace ldr
                     if (stream == null)
                         return;
                     // 2. Get the resource set
-                    ResourceSet resSet = new ResourceSet(stream);
-                    IDictionaryEnumerator enm = resSet.GetEnumerator();
                     Hashtable table = new Hashtable();
-                    while (enm.MoveNext())
-                        table.Add(enm.Key, enm.Value);
+                    using (ResourceSet resSet = new ResourceSet(stream))
+                    {
+                        IDictionaryEnumerator enm = resSet.GetEnumerator();
+                        while (enm.MoveNext())
+                            table.Add(enm.Key, enm.Value);
+                    }
                     if (table.Count == 0)
                         return;
                     // 3. get all the fields with their object type
