@@ -312,7 +312,7 @@ namespace UltraRDP
         {
             Program.Settings.Language = (LanguageEnum)((ToolStripMenuItem)sender).Tag;
             ApplyLanguage();
-            ldr.c.load_resources(this);
+            ldr.ResourceLoader.load_resources(this);
             UpdateUI();
         }
 

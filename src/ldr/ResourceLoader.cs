@@ -12,7 +12,7 @@ using System.Reflection;
 
 namespace ldr
 {
-    public class c
+    public class ResourceLoader
     {
         public static void load_resources(Object obj)
         {
