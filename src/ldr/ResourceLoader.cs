@@ -127,8 +127,8 @@ namespace ldr
                                     {
                                         if (objMethod.ReturnType == val.GetType() && objMethod.GetParameters().Length == 0)
                                         {
-                                            Object obj1 = objMethod.Invoke(obj, null);
-                                            if (obj1 == val)
+                                            Object propertyValue = objMethod.Invoke(obj, null);
+                                            if (propertyValue == val)
                                             {
                                                 s = pis[j].Name;
                                                 break;
@@ -144,17 +144,17 @@ namespace ldr
                                 resManager.ApplyResources(val, s);
                                 // handle contents
                                 PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(val);
-                                for (int j = 0; j < pdc.Count - 0; j++)
+                                for (int j = 0; j < pdc.Count; j++)
                                 {
                                     PropertyDescriptor pd = pdc[j];
                                     if (pd.SerializationVisibility == DesignerSerializationVisibility.Content)
                                     {
                                         //one we want, BUT, the issue is the DesignerSerializationVisibility.Hidden which is not enforced, so some of the item should not be loaded
-                                        Object o0 = pd.GetValue(val);
-                                        if (o0 is IList)
+                                        Object content = pd.GetValue(val);
+                                        if (content is IList)
                                         {
                                             //it's a sub item collection
-                                            for (int n = 0; n < ((IList)o0).Count; n++)
+                                            for (int n = 0; n < ((IList)content).Count; n++)
                                             {
                                                 string key = s + '.' + pd.Name;
                                                 if (n > 0)
@@ -164,7 +164,7 @@ namespace ldr
                                                     Object item = resManager.GetObject(key);
                                                     try
                                                     {
-                                                        ((IList)o0)[n] = item;
+                                                        ((IList)content)[n] = item;
                                                     }
                                                     catch
                                                     {
@@ -188,9 +188,9 @@ namespace ldr
                     // 4-2. handle AutoScaleDimensions for container controls
                     if (table.ContainsKey("$this.AutoScaleDimensions"))
                     {
-                        Object o0 = resManager.GetObject("$this.AutoScaleDimensions");
-                        if (o0 is Size)
-                            ((ContainerControl)obj).AutoScaleDimensions = new SizeF(((Size)o0).Width, ((Size)o0).Height);
+                        Object dimensions = resManager.GetObject("$this.AutoScaleDimensions");
+                        if (dimensions is Size)
+                            ((ContainerControl)obj).AutoScaleDimensions = new SizeF(((Size)dimensions).Width, ((Size)dimensions).Height);
                     }
                     // 5. resume the layout of container controls
                     for (int i = fieldInfos.Length - 1; i >= 0; i--)
@@ -220,7 +220,6 @@ namespace ldr
             catch
             {
                 // ignore those exceptions, since we really do handle our resources
-                ;
             }
         }
     }
