@@ -96,7 +96,7 @@ namespace UltraRDP
         {
             this._SmartSizing = true;
             this._DesktopSize = new Size(1024, 768);
-            this._DesktopSizeSliderPosition = 4;
+            this._DesktopSizeSliderPosition = (int)DesktopSizeEnum.S1280x1024;
             this._RedirectClipboard = true;
             this._ColorDepth = ColorDepthEnum.Bit16;
             this._RedirectSound = RedirectSound.None;
@@ -206,14 +206,14 @@ namespace UltraRDP
             get
             {
                 int intPerformanceFlags = 0;
-                if (DisableCursorShadow) intPerformanceFlags += 0x00000020;
-                if (DisableCursorBlinking) intPerformanceFlags += 0x00000040;
-                if (DisableFullWindowDrag) intPerformanceFlags += 0x00000002;
-                if (DisableMenuAnimations) intPerformanceFlags += 0x00000004;
-                if (DisableTheming) intPerformanceFlags += 0x00000008;
-                if (DisableWallPaper) intPerformanceFlags += 0x00000001;
-                if (EnableDesktopComposition) intPerformanceFlags += 0x00000100;
-                if (EnableFontSmoothing) intPerformanceFlags += 0x00000080;
+                if (DisableCursorShadow) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_CURSOR_SHADOW;
+                if (DisableCursorBlinking) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_CURSORSETTINGS;
+                if (DisableFullWindowDrag) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_FULLWINDOWDRAG;
+                if (DisableMenuAnimations) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_MENUANIMATIONS;
+                if (DisableTheming) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_THEMING;
+                if (DisableWallPaper) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_DISABLE_WALLPAPER;
+                if (EnableDesktopComposition) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_ENABLE_DESKTOP_COMPOSITION;
+                if (EnableFontSmoothing) intPerformanceFlags += (int)PerformanceEnum.TS_PERF_ENABLE_FONT_SMOOTHING;
 
                 return intPerformanceFlags;
             }
