@@ -872,27 +872,27 @@ namespace UltraRDP
         {
             // The position is parsed as the numeric value of DesktopSizeEnum, so the enum's
             // numbering must follow the slider order 0..5.
-            DesktopSizeEnum viewerState = (DesktopSizeEnum)Enum.Parse(typeof(DesktopSizeEnum), trbDesktopSize.Value.ToString());
-            lblDesktopSize.Text = EnumHelper.GetDescription(viewerState);
+            DesktopSizeEnum desktopSize = (DesktopSizeEnum)Enum.Parse(typeof(DesktopSizeEnum), trbDesktopSize.Value.ToString());
+            lblDesktopSize.Text = EnumHelper.GetDescription(desktopSize);
             // The size fields are locked first and re-enabled only for the custom position while
             // smart sizing is off.
             nudWidth.Enabled = false;
             nudHeight.Enabled = false;
-            switch (trbDesktopSize.Value)
+            switch (desktopSize)
             {
-                case 0: nudWidth.Value = new decimal(640);
+                case DesktopSizeEnum.S640x480: nudWidth.Value = new decimal(640);
                     nudHeight.Value = new decimal(480);
                     break;
-                case 1: nudWidth.Value = new decimal(800);
+                case DesktopSizeEnum.S800x600: nudWidth.Value = new decimal(800);
                     nudHeight.Value = new decimal(600);
                     break;
-                case 2: nudWidth.Value = new decimal(1024);
+                case DesktopSizeEnum.S1024x768: nudWidth.Value = new decimal(1024);
                     nudHeight.Value = new decimal(768);
                     break;
-                case 3: nudWidth.Value = new decimal(1152);
+                case DesktopSizeEnum.S1152x864: nudWidth.Value = new decimal(1152);
                     nudHeight.Value = new decimal(864);
                     break;
-                case 4: nudWidth.Value = new decimal(1280);
+                case DesktopSizeEnum.S1280x1024: nudWidth.Value = new decimal(1280);
                     nudHeight.Value = new decimal(1024);
                     break;
                 default: nudWidth.Enabled = !(chbSmartSizing.Checked);
