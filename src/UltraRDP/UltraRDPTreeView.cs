@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -68,7 +67,6 @@ namespace UltraRDP
                     object[] aobjData = formatter.Deserialize(fs) as object[];
                     this.Nodes.Clear();
                     this.Nodes.Add("Favorites");
-                    ArrayList listNodes = new ArrayList();
 
                     if (aobjData != null)
                     {
