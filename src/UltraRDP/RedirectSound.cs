@@ -1,7 +1,7 @@
 namespace UltraRDP
 {
     /// <summary>
-    /// Class represents keyboard sound parameter.
+    /// Class represents sound redirection parameter.
     /// </summary>
     public enum RedirectSound
     {
