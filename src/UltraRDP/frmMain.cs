@@ -44,6 +44,7 @@ namespace UltraRDP
             if (disposing && (components != null))
             {
                 components.Dispose();
+                niTray.Dispose(); // Mono leaves it out of components
             }
             base.Dispose(disposing);
         }

@@ -38,5 +38,18 @@ namespace UltraRDP.Tests
             Assert.True(form.Visible);
             Assert.True(form.MainMenuStrip.Visible);
         }
+
+        [Fact]
+        public void ClosingTheMainWindowDisposesItsTrayIcon()
+        {
+            frmMain form = OpenMainWindow();
+            NotifyIcon tray = (NotifyIcon)typeof(frmMain).GetField("niTray", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            bool disposed = false;
+            tray.Disposed += delegate { disposed = true; };
+
+            // Left undisposed, its finalizer runs after the display is gone and hangs or fails the exit.
+            form.Close();
+            Assert.True(disposed);
+        }
     }
 }
